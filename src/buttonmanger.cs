@@ -28,6 +28,8 @@ public class buttonmanger : UnityEngine.MonoBehaviour
         GooglePlayGames.PlayGamesPlatform.Activate();
         // Activate is called twice in a row; both calls target the same Play Games platform.
         PlayGamesPlatform.Activate();
+        vibreat.sprite = vib[PlayerPrefs.GetString("vibrate") == "yes" ? 1 : 0];
+        soundim.sprite = sound[PlayerPrefs.GetString("sound") == "yes" ? 1 : 0];
         Social.localUser.Authenticate(sucess =>
         {
            

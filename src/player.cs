@@ -147,14 +147,18 @@ public class player : MonoBehaviour
     }
     void gameoverr()
     {
+        if (gameover)
+        {
+            return;
+        }
         tim = 1;
         gameover = true;
         if (PlayerPrefs.GetString("vibrate") == "yes")
         {
             Handheld.Vibrate();
         }
-        // Stores score + 1 as the run score shown on the game-over screen.
-        PlayerPrefs.SetInt("score", score+1);
+        // Stores the run score shown on the game-over screen.
+        PlayerPrefs.SetInt("score", score);
         particals[0].SetActive(true);
         particals[1].SetActive(true);
         if (PlayerPrefs.GetString("sound") == "yes")

@@ -277,6 +277,7 @@ namespace UnityEngine.SceneManagement
             Console.WriteLine($"scene: {scene}");
             build(scene);
             running().ForEach(c => call(c, "OnLevelWasLoaded"));
+            run(null);
         }
     }
 }

@@ -45,7 +45,10 @@ public class game
             run("tap " + tap);
             Assert.Equal(("no", name + " off"), (PlayerPrefs.GetString(key), sprite(name + " button")));
         }
+        run("tap vibreatbutton");
         Assert.StartsWith("playgame", run("tap playbutton"));
+        run("tap homebutton", "tap vibreatbutton");
+        Assert.Equal(("no", "vibration off"), (PlayerPrefs.GetString("vibrate"), sprite("vibration button")));
     }
 
     [Fact]
@@ -105,7 +108,7 @@ public class game
     {
         PlayerPrefs.SetString("vibrate", vibrate ? "yes" : "no");
         run("tap playbutton", "frames 1", "hit ponit", end, "frames 2");
-        Assert.Equal((3, vibrate), (PlayerPrefs.GetInt("score"), output.ToString().Contains("the phone vibrated")));
+        Assert.Equal((2, vibrate ? 2 : 1), (PlayerPrefs.GetInt("score"), output.ToString().Split("the phone vibrated").Length));
         Assert.True(find("game over effect").live && find("game over effect 2").live);
         Assert.StartsWith("playgame", run("frames 45"));
         Assert.StartsWith("gameover", run("frames 5"));
@@ -115,7 +118,7 @@ public class game
     public void game_over_screen_shows_the_scores_and_retries_or_goes_home()
     {
         PlayerPrefs.SetInt("hscore", 5);
-        Assert.EndsWith("best=5 score=2", run("tap playbutton", "frames 1", "hit stairt", "touch 1080", "frames 60"));
+        Assert.EndsWith("best=5 score=1", run("tap playbutton", "frames 1", "hit stairt", "touch 1080", "frames 60"));
         PlayerPrefs.SetInt("score", 9);
         Assert.Contains("best=9", run("frames 1"));
         run("tap returnbutton", "frames 1", "hit stairt");
