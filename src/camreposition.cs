@@ -30,8 +30,6 @@ public class camreposition : MonoBehaviour
         // * 0.02 = 10 percent. The camera stays 7 above the player and follows at a fixed z offset
         // of -11.15.
         float t = speed * Time.deltaTime;
-        Vector3 position = transform.position;
-        position = new Vector3(transform.position.x,Mathf.Lerp(transform.position.y,player.transform.position.y+7,t), player.transform.position.z-11.15f);
-        transform.position = position;
+        transform.position = new Vector3(transform.position.x,Mathf.Lerp(transform.position.y,player.transform.position.y+7,t), player.transform.position.z-11.15f);
     }
 }

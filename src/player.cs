@@ -80,7 +80,6 @@ public class player : MonoBehaviour
     }
     void movement()
     {
-        Vector3 position = transform.position;
         if (jump)
         {
             
