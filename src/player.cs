@@ -23,7 +23,7 @@ public class player : MonoBehaviour
     private GameObject[] particals;
     public float tim=1;
     static player p1;
-    private float fspeed=-1.5f;
+    private float targetz=-1.5f;
     private bool jump=true;
     private bool gameover;
     [SerializeField]
@@ -85,7 +85,7 @@ public class player : MonoBehaviour
             
             // Each bounce moves the target z forward by 1.5, one stair depth, starting from -1.5
             // so the first target is 0.
-            fspeed +=  1.5f;
+            targetz +=  1.5f;
             rb.velocity = Vector3.up * speed;
            
            
@@ -96,7 +96,7 @@ public class player : MonoBehaviour
         {
             // Steps forward by logicalspeed each physics step until it reaches the target stair's
             // z.
-            if (transform.position.z <= fspeed)
+            if (transform.position.z <= targetz)
             {
                 transform.Translate(Vector3.forward *logicalspeed );
                
@@ -106,10 +106,10 @@ public class player : MonoBehaviour
         if (Input.GetKey(KeyCode.Mouse0))
         {
 
-            Ray mm = Camera.main.ScreenPointToRay(Input.mousePosition);
+            Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
             // Takes x from the touch ray's direction scaled by 15, so the ball jumps to the touch
             // instead of easing toward it.
-            transform.position = new Vector3(mm.direction.x * 15, transform.position.y, transform.position.z);
+            transform.position = new Vector3(ray.direction.x * 15, transform.position.y, transform.position.z);
         }
     }
     void OnTriggerEnter(Collider col)
@@ -168,10 +168,10 @@ public class player : MonoBehaviour
     void movementspeed()
     {
 
-        // Every ten points raises the game speed. For example, 35 gives b = 3 and a time scale of
-        // 1.4. Below 20 no case matches, and past 129 the speed stays at 2.5.
-        int b = score / 10;
-        switch (b)
+        // Every ten points raises the game speed. For example, 35 gives tens = 3 and a time scale
+        // of 1.4. Below 20 no case matches, and past 129 the speed stays at 2.5.
+        int tens = score / 10;
+        switch (tens)
         {
             case 2:
                 tim = 1.2f;
