@@ -16,11 +16,11 @@ public class gameoverui : MonoBehaviour
 
     void Start()
     {
-        // Range with int bounds excludes the top value, so u is 1 to 5 and an ad plays in 2 of 5
+        // Range with int bounds excludes the top value, so roll is 1 to 5 and an ad plays in 2 of 5
         // cases.
-        int u = UnityEngine.Random.Range(1, 6);
+        int roll = UnityEngine.Random.Range(1, 6);
 
-        if (u == 4 || u == 5)
+        if (roll == 4 || roll == 5)
         {
             Advertisement.Show();
         }
